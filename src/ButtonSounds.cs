@@ -18,6 +18,8 @@ public class ButtonSounds : MonoBehaviour {
 	}
 	public void LoseSoundPlay()
 	{
+		gameObject.GetComponent<AudioSource>().clip = LoseSound;
+		gameObject.GetComponent<AudioSource>().Play();
 	}
 	// Update is called once per frame
 	void Update () {
