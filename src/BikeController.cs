@@ -7,7 +7,7 @@ using UnityEngine;
 public class BikeController : MonoBehaviour {
 
 	private float accelerateForce = 20f;
-	private float brakeForce = 5f;
+	private float brakeForce = 2f;
 	private float leanTorque = 200f;
 	[HideInInspector]
 	public bool startBgScroll = false;

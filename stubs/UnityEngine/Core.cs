@@ -3,6 +3,7 @@
 // that starts is written to standard output.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 
@@ -33,6 +34,10 @@ namespace UnityEngine {
 
 		public static Vector2 operator *(Vector2 a, float d) {
 			return new Vector2(a.x * d, a.y * d);
+		}
+
+		public override string ToString() {
+			return string.Format(CultureInfo.InvariantCulture, "({0:0.0}, {1:0.0})", x, y);
 		}
 	}
 
