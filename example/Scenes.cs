@@ -136,7 +136,8 @@ public static class Scenes {
 		canvas.AddComponent<UIController> ();
 		canvas.AddComponent<UISelect> ();
 		GameObject pause = Make ("pausebackground", canvas);
-		MakeButton ("Checkmark", Make ("pauseresume", canvas), () => pause.SetActive (true));
+		// Hidden until the ready-go sound has played.
+		MakeButton ("Checkmark", Make ("pauseresume", canvas), () => pause.SetActive (true)).gameObject.SetActive (false);
 		MakeButton ("Background", pause, () => pause.SetActive (false));
 		pause.SetActive (false);
 		MakeButton ("mainmenu", canvas, () => Application.LoadLevel ("mainmenu"));

@@ -22,11 +22,11 @@ public class ExampleClass : MonoBehaviour
         {
             //背景循环循环滚动 
             if (scrollSpeed <= 0.01f) {
-                // Grows the offset a little each frame until it passes 0.01, so the scroll ramps
-                // up and then stops advancing.
+                // Grows the speed a little each frame until it passes 0.01, so the scroll ramps
+                // up to a steady speed.
                 scrollSpeed += Time.smoothDeltaTime / 300;
             }
-            rend.material.SetTextureOffset("_MainTex", new Vector2(scrollSpeed, 0));
+            rend.material.SetTextureOffset("_MainTex", new Vector2(offset, 0));
         }
     }
 }

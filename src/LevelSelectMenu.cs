@@ -142,9 +142,9 @@ public class LevelSelectMenu : MonoBehaviour {
                 chap2_CurrentObj = Location_Change(chap2_CurrentObj, chap2, "Right", chap2.Count);
                 chap2_CurrentObj.transform.Find("button").GetComponent<Button>().Select();
                 scr2.velocity = new Vector2(-3048f, 0);
-                if (panel_2.transform.localPosition.x >= 1440f)
+                if (panel_2.transform.localPosition.x <= -2530f)
                 {
-                    panel_2.transform.localPosition = new Vector3(1440f,
+                    panel_2.transform.localPosition = new Vector3(-2530f,
                         panel_2.transform.localPosition.y, panel_2.transform.localPosition.z);
                 }
                 
@@ -159,9 +159,9 @@ public class LevelSelectMenu : MonoBehaviour {
                 chap2_CurrentObj = Location_Change(chap2_CurrentObj, chap2, "Left", chap2.Count);
                 chap2_CurrentObj.transform.Find("button").GetComponent<Button>().Select();
                 scr2.velocity = new Vector2(3048f, 0);
-                if (panel_2.transform.localPosition.x <= -2530f)
+                if (panel_2.transform.localPosition.x >= 1440f)
                 {
-                    panel_2.transform.localPosition = new Vector3(-2530f,
+                    panel_2.transform.localPosition = new Vector3(1440f,
                         panel_2.transform.localPosition.y, panel_2.transform.localPosition.z);
                 }
                 

@@ -188,12 +188,12 @@ public class MainMenuScript : MonoBehaviour {
     }
     public void bikeSelectAction()
     {
-		ChangeBackBtnSelectUp(bikeone);
         currentUI = UIPage.bikeSelect;
 		// Click sound is sent twice on this path, once before and once after the panels change.
 		GameObject.Find("ButtonSounds").SendMessage("ClickSounds");
 		GetComponent<AudioSource>().Play ();
 		bikeSelectMenu.SetActive (true);
+		ChangeBackBtnSelectUp(bikeone);
 		back.SetActive (true);
 		totalPoints.SetActive (true);
 		GameObject.Find("ButtonSounds").SendMessage("ClickSounds");
@@ -205,9 +205,6 @@ public class MainMenuScript : MonoBehaviour {
     }
     public void goToMainMenu()
     {
-        // Selecting Play first means keyboard and remote focus land on a visible button after the
-        // menu swaps.
-        play.GetComponent<Button>().Select();
         currentUI = UIPage.mainMenu;
 		GameObject.Find("ButtonSounds").SendMessage("ClickSounds");
 		GetComponent<AudioSource>().Play ();
@@ -218,6 +215,9 @@ public class MainMenuScript : MonoBehaviour {
         levelSelectChapter1.SetActive(false);
         levelSelectChapter2.SetActive(false);
 		play.SetActive (true);
+        // Selecting Play once it is shown means keyboard and remote focus land on a visible button
+        // after the menu swaps.
+        play.GetComponent<Button>().Select();
 		bikeSelect.SetActive (true);
 		soundOnOff.SetActive (true);
 		title.SetActive (true);
@@ -243,7 +243,6 @@ public class MainMenuScript : MonoBehaviour {
 	
 	public void playAction()
 	{
-		ChangeBackBtnSelectUp(chapterOne);
         currentUI = UIPage.sceneSelect;
         GameObject.Find("ButtonSounds").SendMessage("ClickSounds");
 		GetComponent<AudioSource>().Play ();
@@ -252,6 +251,7 @@ public class MainMenuScript : MonoBehaviour {
 		totalPoints.SetActive (false);
 		title.SetActive (false);
 		chapterSelect.SetActive (true);
+		ChangeBackBtnSelectUp(chapterOne);
 		levelSelectChapter1.SetActive(false);
 		play.SetActive (false);
 		bikeSelect.SetActive (false);

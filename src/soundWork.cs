@@ -13,8 +13,8 @@ public class soundWork : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // The pause button is found by its path under Canvas, so renaming or moving it breaks
-        // this.
-        PauseButton = GameObject.Find("Canvas/pauseresume/Checkmark").gameObject;
+        // this; Transform.Find also finds it while it is hidden.
+        PauseButton = GameObject.Find("Canvas").transform.Find("pauseresume/Checkmark").gameObject;
 
         this.GetComponent<AudioSource>().clip = ReadyGo;
         this.GetComponent<AudioSource>().Play();

@@ -90,6 +90,7 @@ public class GameTests : IDisposable {
 		Run("Return");
 		Assert.True(Shown("Canvas/chapterSelect"));
 		Assert.False(Shown("Canvas/play"));
+		Assert.Equal("chapterSelect/chapterOne", Selected());
 		Run("D", "Return");
 		Assert.True(Shown("Canvas/levelSelectChapter2"));
 		Assert.Equal("level19/button", Selected());
@@ -102,6 +103,9 @@ public class GameTests : IDisposable {
 		Assert.True(Shown("Canvas/play"));
 		Assert.False(Shown("Canvas/bikeSelectMenu"));
 		Assert.Equal(11, Count("[audio] click plays"));
+		Assert.Equal("Canvas/play", Selected());
+		Run("S", "Return");
+		Assert.Equal("Panel/bikeone", Selected());
 	}
 
 	[Fact]
@@ -297,6 +301,7 @@ public class GameTests : IDisposable {
 		Assert.Equal(1, Count("[audio] readygo plays"));
 		Run("wait 2.9");
 		Assert.False(Shown("Canvas/HUD"));
+		Assert.False(Shown("Canvas/pauseresume/Checkmark"));
 		Run("wait 0.1");
 		Assert.True(Shown("Canvas/HUD"));
 		Assert.True(Shown("Canvas/pauseresume/Checkmark"));
@@ -321,6 +326,10 @@ public class GameTests : IDisposable {
 		float offset = near.mainTextureOffset.x;
 		Assert.True(offset > 0);
 		Run("wait 0.5");
+		Assert.True(near.mainTextureOffset.x > offset);
+		Run("wait 4");
+		offset = near.mainTextureOffset.x;
+		Run("wait 1");
 		Assert.True(near.mainTextureOffset.x > offset);
 	}
 

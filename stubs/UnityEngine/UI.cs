@@ -64,8 +64,13 @@ namespace UnityEngine.UI {
 	public class Selectable : UIBehaviour {
 		public Navigation navigation;
 
+		/// <summary>
+		/// A selectable on an inactive object cannot take selection.
+		/// </summary>
 		public void Select() {
-			Engine.selected = this;
+			if (gameObject.activeInHierarchy) {
+				Engine.selected = this;
+			}
 		}
 
 		internal virtual void Press() {
