@@ -189,7 +189,7 @@ namespace UnityEngine {
 				: Down(KeyCode.DownArrow, KeyCode.S) ? navigation.selectOnDown
 				: Down(KeyCode.LeftArrow, KeyCode.A) ? navigation.selectOnLeft
 				: Down(KeyCode.RightArrow, KeyCode.D) ? navigation.selectOnRight : null;
-			if (next != null && next.gameObject.activeInHierarchy) {
+			if (next != null) {
 				next.Select();
 			}
 		}
