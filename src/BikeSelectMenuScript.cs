@@ -41,7 +41,7 @@ public class BikeSelectMenuScript : MonoBehaviour {
 
         startPos = contentObj.transform.localPosition;
 
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < bike_uiObj.Length; i++)
         {
 
             bike_uiObj[i] = transform.Find("Panel_parent/Panel").GetChild(i).gameObject;

@@ -221,7 +221,7 @@ public class UIController : MonoBehaviour {
 	/// </summary>
 	public void ScaleChange(GameObject pre,GameObject last)
 	{
-		pre.transform.localScale = new Vector3 (1, 1, 1);
+		pre.transform.localScale = Vector3.one;
 		last.transform.localScale *= 1.3f;
 		print ("Change");
 	}

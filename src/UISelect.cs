@@ -36,7 +36,7 @@ public class UISelect : MonoBehaviour {
 	//放大与缩小
 	public void ScaleChange(GameObject pre,GameObject last)
 	{
-		pre.transform.localScale = new Vector3 (1, 1, 1);
+		pre.transform.localScale = Vector3.one;
 		last.transform.localScale = new Vector3 (1.3f,1.3f,1.3f);
 	}
 
