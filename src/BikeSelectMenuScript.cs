@@ -31,8 +31,7 @@ public class BikeSelectMenuScript : MonoBehaviour {
 
     void Awake()
     {
-		GameObject bike = transform.Find ("Panel_parent/Panel/bikeone").GetComponent<Button> ().gameObject;
-		bike.GetComponent<Button> ().Select();
+		transform.Find ("Panel_parent/Panel/bikeone").GetComponent<Button> ().Select();
         scr = GetComponent<ScrollRect>();
 	}
 	// Use this for initialization

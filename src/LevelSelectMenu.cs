@@ -183,12 +183,11 @@ public class LevelSelectMenu : MonoBehaviour {
     /// </summary>
     public void ChangeBackBtnSelectUp(GameObject Obj)
     {
-        GameObject Button = Obj;
-        Button.GetComponent<Button>().Select();
+        Obj.GetComponent<Button>().Select();
         Button back = this.back.GetComponent<Button>();
 
         Navigation mybackNavigation = back.navigation;
-        mybackNavigation.selectOnUp = Button.GetComponent<Button>();
+        mybackNavigation.selectOnUp = Obj.GetComponent<Button>();
         back.navigation = mybackNavigation;
     }
     /// <summary>
@@ -248,7 +247,6 @@ public class LevelSelectMenu : MonoBehaviour {
     private void checkPlayerProgressChapter1()
     {
 		
-		Vector3 currentPanel = levelSelectPanel.transform.localPosition;
 		string levelToCheck;
 		int lockCounter = 0;
 		canLoadLevel = 1;

@@ -270,7 +270,6 @@ public class MainMenuScript : MonoBehaviour {
             ChangeBackBtnSelectUp(level_1_1);
             // Must activate before selecting: a button on an inactive panel cannot take selection.
             levelSelectChapter1.SetActive(true);
-			Vector3 currentPanel = levelSelectChapter1.transform.Find("Panel").transform.localPosition;
             print("@@@@@@@@@@@   " + LevelSelectMenu.instance.previousObj.name);
             // Needs LevelSelectMenu.instance to be the menu for this chapter, otherwise focus goes
             // to the other chapter's level.
@@ -280,19 +279,16 @@ public class MainMenuScript : MonoBehaviour {
         {
             ChangeBackBtnSelectUp(level_2_1);
             levelSelectChapter2.SetActive(true);
-			// Reads chapter 1's panel here too; the value is not used.
-			Vector3 currentPanel = levelSelectChapter1.transform.Find("Panel").transform.localPosition;
             LevelSelectMenu.instance.previousObj.transform.Find("button").GetComponent<Button>().Select();
         }
     }
     public void ChangeBackBtnSelectUp(GameObject Obj)
     {
-        GameObject level_Button = Obj;
-        level_Button.GetComponent<Button>().Select();
+        Obj.GetComponent<Button>().Select();
         Button back = this.back.GetComponent<Button>();
 
         Navigation mybackNavigation = back.navigation;
-        mybackNavigation.selectOnUp = level_Button.GetComponent<Button>();
+        mybackNavigation.selectOnUp = Obj.GetComponent<Button>();
         back.navigation = mybackNavigation;
     }
 }
