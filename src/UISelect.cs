@@ -15,8 +15,8 @@ public class UISelect : MonoBehaviour {
 		int levelNum = 0;
 		// Scene names are expected as five characters followed by the level number; a name shorter
 		// than five characters throws here.
-		string sceneGuanId = SceneManager.GetActiveScene ().name.Substring (5);
-		if (int.TryParse (sceneGuanId, out levelNum)) {
+		string sceneLevelId = SceneManager.GetActiveScene ().name.Substring (5);
+		if (int.TryParse (sceneLevelId, out levelNum)) {
 			// Requires PayManager to exist before this Awake runs, so a PayManagerBuilder has to
 			// have run earlier.
 			PayManager.Instance.StartLevelPay( levelNum );
