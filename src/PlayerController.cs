@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Empty component whose class name differs from its file name.
+/// Empty component.
 /// </summary>
 public class PlayerController : MonoBehaviour {
 
